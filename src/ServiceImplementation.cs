@@ -4,10 +4,8 @@ namespace JaldeMex.Historian.CwsDataAccess
     using Citect.Historian.HistorianAccessLayer.Configuration;
     using Citect.Historian.HistorianAccessLayer.Data;
     using Citect.Historian.Utilities;
-    using Citect.Historian.ServiceCore.Common;
     using Citect.Historian.ServiceCore.DataStore;
     using Citect.Historian.Tracing;
-    using Citect.Historian.Tracing.Trace;
     using JaldeMex.Historian.CwsDataAccess.Properties;
     using System;
     using System.Collections.Generic;
@@ -15,7 +13,7 @@ namespace JaldeMex.Historian.CwsDataAccess
     using System.Linq;
     using System.ServiceModel;
     using System.Text;
-    using Citect.CitectSCADA.Reports.Tracing;
+    using Torleren.TorlerenSCADA.Reports.Tracing;
 
     /// <summary>
     /// This is a class Exposes Data Exchange Services
