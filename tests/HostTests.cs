@@ -23,14 +23,9 @@ namespace JaldeMex.Historian.CwsDataAccess.Tests
                 DataExchangeInterface client = Client(address, "operator", "plant");
                 Assert.Equal(new[] { "Analog", "Digital" }, client.GetAlarmEventTypes(new GetAlarmEventTypesRequest1()).GetAlarmEventTypesResponse.GetAlarmEventTypesTypes);
 
-                GetHistoryRequest history = new GetHistoryRequest
-                {
-                    GetHistoryParameter = new GetHistoryRequestGetHistoryParameter { Id = "HistoryItem_Published Information/Plant/Pump1/Flow" },
-                    GetHistoryFilter = new GetHistoryRequestGetHistoryFilter { TimeFrom = new DateTime(2026, 3, 1, 0, 0, 0), TimeTo = new DateTime(2026, 3, 1, 1, 0, 0) }
-                };
-                HistoryRecordType[] records = client.GetHistory(new GetHistoryRequest1 { GetHistoryRequest = history }).GetHistoryResponse.GetHistoryHistoryRecords.List;
+                HistoryRecordType[] records = client.GetHistory(DataExchangeTests.History("HistoryItem_" + DataExchangeTests.Pump1 + "/Flow", DataExchangeTests.At(0), DataExchangeTests.At(1))).GetHistoryResponse.GetHistoryHistoryRecords.List;
                 Assert.Equal(new[] { "10", "12" }, Array.ConvertAll(records, r => r.Value));
-                Assert.Equal(new DateTime(2026, 3, 1, 1, 0, 0), records[1].TimeStamp);
+                Assert.Equal(DataExchangeTests.At(1), records[1].TimeStamp);
 
                 WebException refused = Assert.Throws<WebException>(() => Client(address, "operator", "wrong").GetAlarmEventTypes(new GetAlarmEventTypesRequest1()));
                 Assert.Equal(HttpStatusCode.Unauthorized, ((HttpWebResponse)refused.Response).StatusCode);
