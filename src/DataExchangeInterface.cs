@@ -61,15 +61,6 @@ namespace JaldeMex.Historian.CwsDataAccess
     {
         [MessageBodyMember]
         public GetWebServiceInformationResponse GetWebServiceInformationResponse;
-
-        public GetWebServiceInformationResponse1()
-        {
-        }
-
-        public GetWebServiceInformationResponse1(GetWebServiceInformationResponse GetWebServiceInformationResponse)
-        {
-            this.GetWebServiceInformationResponse = GetWebServiceInformationResponse;
-        }
     }
 
     [MessageContract(IsWrapped = false)]
