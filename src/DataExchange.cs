@@ -153,7 +153,7 @@ namespace JaldeMex.Historian.CwsDataAccess
         {
             GetHistorianContainerItemsResponse _wsResponse = null;
 
-            string MethodName = "GetContainerItems";
+            string MethodName = "GetHistorianContainerItems";
 
             // This uses the same two-exception mapping as GetContainerItems. Log entries are
             // written under the name held in MethodName.

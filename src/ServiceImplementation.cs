@@ -586,7 +586,7 @@ namespace JaldeMex.Historian.CwsDataAccess
             else if (alarmEventTypesList.Count < recordNumber + _responseSize && alarmEventTypesList.Count > 0)
             {
                 alarmEventsResponse.GetAlarmEventsResponseStatus.LastUpdate = new DateTime(minSourceID).ToString();
-                IEnumerable<AlarmEventsType> judgeList = alarmEventTypesList;
+                IEnumerable<AlarmEventsType> judgeList = alarmEventTypesList.Skip(recordNumber);
                 alarmEventsResponse.GetAlarmEventsAlarmEvents = judgeList.ToArray();
             }
 
@@ -778,7 +778,7 @@ namespace JaldeMex.Historian.CwsDataAccess
                 else if ((updatedAlarmEventsList.Count < recordNumber + _responseSize) && updatedAlarmEventsList.Count > 0)
                 {
                     response.GetUpdatedAlarmEventsResponseStatus.LastUpdate = new DateTime(sourceID).ToString();
-                    moreEvents = updatedAlarmEventsList;
+                    moreEvents = updatedAlarmEventsList.Skip(recordNumber);
 
                     response.GetUpdatedAlarmEventsAlarmEvents = moreEvents.ToArray();
                 }
@@ -1486,6 +1486,12 @@ namespace JaldeMex.Historian.CwsDataAccess
                 timeTo = DateTime.Now;
               }
 
+              // The continuation reference is built from the filter, so the filter carries the window
+              // used here, defaults included, to the next page.
+              request.GetHistoryRequest.GetHistoryFilter = new GetHistoryRequestGetHistoryFilter();
+              request.GetHistoryRequest.GetHistoryFilter.TimeFrom = timeFrom;
+              request.GetHistoryRequest.GetHistoryFilter.TimeTo = timeTo;
+
               if (timeFrom > timeTo)
               {
                   FaultException exception = GetCustomException(CwsExceptionType.InvalidTime, String.Empty);
@@ -2028,6 +2034,12 @@ namespace JaldeMex.Historian.CwsDataAccess
                     timeFrom = DateTime.Now.Subtract(new TimeSpan(DefaultDuration, 0, 0));
                     timeTo = DateTime.Now;
                 }
+
+                // The continuation reference is built from the filter, so the filter carries the window
+                // used here, defaults included, to the next page.
+                request.GetAlarmHistoryRequest.GetAlarmHistoryFilter = new GetAlarmHistoryRequestGetAlarmHistoryFilter();
+                request.GetAlarmHistoryRequest.GetAlarmHistoryFilter.TimeFrom = timeFrom;
+                request.GetAlarmHistoryRequest.GetAlarmHistoryFilter.TimeTo = timeTo;
 
                 if (timeFrom > timeTo)
                 {

@@ -5,8 +5,10 @@ namespace JaldeMex.Historian.CwsDataAccess.Tests
 {
     using System;
     using System.Linq;
+    using System.Reflection;
     using System.Resources;
     using System.ServiceModel;
+    using System.Xml.Linq;
     using Xunit;
 
     /// <summary>
@@ -84,6 +86,32 @@ namespace JaldeMex.Historian.CwsDataAccess.Tests
                     GetUpdatedAlarmEventsParameter = new GetUpdatedAlarmEventsRequestGetUpdatedAlarmEventsParameter { LastUpdate = lastUpdate, MoreDataRef = moreDataRef }
                 }
             };
+        }
+
+        /// <summary>
+        /// Copies the first three samples of a tag or alarm in the stand-in's data into the last two
+        /// hours, the window of a request without a filter, while the check runs.
+        /// </summary>
+        private static void WithRecentSamples(string kind, string name, Action check)
+        {
+            Type user = new CustomUserNameValidator().CachedUser().GetType();
+            XElement data = (XElement)user.Assembly.GetType(user.Namespace + ".Store").GetProperty("Document", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            XElement owner = data.Descendants(kind).Single(e => (string)e.Attribute("name") == name);
+            XElement[] recent = owner.Elements("sample").Take(3).Select(s => new XElement(s)).ToArray();
+            for (int i = 0; i < recent.Length; i++)
+            {
+                recent[i].SetAttributeValue("time", DateTime.Now.AddMinutes(10 * i - 100));
+            }
+
+            owner.Add(recent);
+            try
+            {
+                check();
+            }
+            finally
+            {
+                recent.Remove();
+            }
         }
 
         [Fact]
@@ -167,6 +195,20 @@ namespace JaldeMex.Historian.CwsDataAccess.Tests
             Assert.False(next.GetHistoryResponseStatus.MoreDataAvailable);
             Assert.Equal(new[] { "11:2", "13:0" }, next.GetHistoryHistoryRecords.List.Select(r => r.Value + ":" + r.State));
             Assert.Equal(new[] { At(2), At(3) }, next.GetHistoryHistoryRecords.List.Select(r => r.TimeStamp));
+
+            // Without TimeTo the window ends now, and the next page keeps that end.
+            GetHistoryResponse open = _service.GetHistory(History("HistoryItem_" + Pump1 + "/Flow", At(21), DateTime.MinValue)).GetHistoryResponse;
+            GetHistoryResponse openNext = _service.GetHistory(History("HistoryItem_" + Pump1 + "/Flow", At(0), At(0), open.GetHistoryResponseStatus.MoreDataRef)).GetHistoryResponse;
+            Assert.Equal(At(23), Assert.Single(openNext.GetHistoryHistoryRecords.List).TimeStamp);
+
+            // Without a filter the window is the last two hours, and the next page keeps it.
+            WithRecentSamples("tag", "Pump1.Flow", () =>
+            {
+                GetHistoryRequest1 request = History("HistoryItem_" + Pump1 + "/Flow", At(0), At(0));
+                request.GetHistoryRequest.GetHistoryFilter = null;
+                request.GetHistoryRequest.GetHistoryParameter.MoreDataRef = _service.GetHistory(request).GetHistoryResponse.GetHistoryResponseStatus.MoreDataRef;
+                Assert.Equal("11", Assert.Single(_service.GetHistory(request).GetHistoryResponse.GetHistoryHistoryRecords.List).Value);
+            });
         }
 
         [Fact]
@@ -210,6 +252,21 @@ namespace JaldeMex.Historian.CwsDataAccess.Tests
             Assert.Equal(new[] { "OFF", "HIGH" }, next.GetAlarmHistoryHistoryRecords.List.Select(r => r.State));
             Assert.Equal(new[] { At(1, 30), At(5) }, new[] { next.GetAlarmHistoryHistoryRecords.List[0].AckTimeStamp, next.GetAlarmHistoryHistoryRecords.List[0].OffTimeStamp });
             Assert.Equal(At(5), next.GetAlarmHistoryHistoryRecords.List[1].OnTimeStamp);
+
+            // Without TimeTo the window ends now, and the next page keeps that end.
+            request.GetAlarmHistoryRequest.GetAlarmHistoryParameter.MoreDataRef = null;
+            request.GetAlarmHistoryRequest.GetAlarmHistoryFilter.TimeTo = DateTime.MinValue;
+            request.GetAlarmHistoryRequest.GetAlarmHistoryParameter.MoreDataRef = _service.GetAlarmHistory(request).GetAlarmHistoryResponse.GetAlarmHistoryResponseStatus.MoreDataRef;
+            Assert.Equal(new[] { "OFF", "HIGH" }, _service.GetAlarmHistory(request).GetAlarmHistoryResponse.GetAlarmHistoryHistoryRecords.List.Select(r => r.State));
+
+            // Without a filter the window is the last two hours, and the next page keeps it.
+            WithRecentSamples("alarm", "HighFlow", () =>
+            {
+                request.GetAlarmHistoryRequest.GetAlarmHistoryParameter.MoreDataRef = null;
+                request.GetAlarmHistoryRequest.GetAlarmHistoryFilter = null;
+                request.GetAlarmHistoryRequest.GetAlarmHistoryParameter.MoreDataRef = _service.GetAlarmHistory(request).GetAlarmHistoryResponse.GetAlarmHistoryResponseStatus.MoreDataRef;
+                Assert.Equal("OFF", Assert.Single(_service.GetAlarmHistory(request).GetAlarmHistoryResponse.GetAlarmHistoryHistoryRecords.List).State);
+            });
         }
 
         [Fact]
