@@ -1121,7 +1121,7 @@ namespace JaldeMex.Historian.CwsDataAccess
                                     Type = type,
                                     Name = attributes[count].Name,
                                     Unit = string.Empty,
-                                    Writeable = "0",
+                                    Writeable = Writeable,
                                     State = string.Empty,
                                     Description = attributes[count].Description,
                                 };
@@ -1147,7 +1147,7 @@ namespace JaldeMex.Historian.CwsDataAccess
                                     Type = type,
                                     Name = attributes[count].Name,
                                     Unit = string.Empty,
-                                    Writeable = "0",
+                                    Writeable = Writeable,
                                     State = string.Empty,
                                     Description = attributes[count].Description
                                 };
@@ -1303,7 +1303,7 @@ namespace JaldeMex.Historian.CwsDataAccess
                                     Type = _cwsDataTypes[dataType],
                                     Name = attributes[count].Name,
                                     Unit = string.Empty,
-                                    Writeable = "0",
+                                    Writeable = Writeable,
                                     State = string.Empty,
                                     Description = attributes[count].Description
                                 };
