@@ -565,7 +565,7 @@ namespace JaldeMex.Historian.CwsDataAccess
             {
 
                 // Selecting and taking value and setting as Response Member
-                IEnumerable<AlarmEventsType> judgeList = alarmEventTypesList.Skip(recordNumber).Take(_responseSize);
+                IEnumerable<AlarmEventsType> moreEvents = alarmEventTypesList.Skip(recordNumber).Take(_responseSize);
                 // recordNumber becomes the index of the first event on the next page and is
                 // written into the continuation reference.
                 recordNumber += _responseSize;
@@ -581,13 +581,13 @@ namespace JaldeMex.Historian.CwsDataAccess
                     alarmEventsResponse.GetAlarmEventsResponseStatus.MoreDataRef = buildAlarmEvetnsMoreDataRef(request, recordNumber);
                 }
 
-                alarmEventsResponse.GetAlarmEventsAlarmEvents = judgeList.ToArray();
+                alarmEventsResponse.GetAlarmEventsAlarmEvents = moreEvents.ToArray();
             }
             else if (alarmEventTypesList.Count < recordNumber + _responseSize && alarmEventTypesList.Count > 0)
             {
                 alarmEventsResponse.GetAlarmEventsResponseStatus.LastUpdate = new DateTime(minSourceID).ToString();
-                IEnumerable<AlarmEventsType> judgeList = alarmEventTypesList.Skip(recordNumber);
-                alarmEventsResponse.GetAlarmEventsAlarmEvents = judgeList.ToArray();
+                IEnumerable<AlarmEventsType> moreEvents = alarmEventTypesList.Skip(recordNumber);
+                alarmEventsResponse.GetAlarmEventsAlarmEvents = moreEvents.ToArray();
             }
 
             return alarmEventsResponse;
@@ -1385,7 +1385,7 @@ namespace JaldeMex.Historian.CwsDataAccess
             // time from and time to
             DateTime timeFrom;
             DateTime timeTo;
-            long qToFetch, skipToNRecords;
+            long firstRecord, lastRecord;
             int recordNumber = 0;
             int sampleCount;
 
@@ -1429,14 +1429,14 @@ namespace JaldeMex.Historian.CwsDataAccess
             try
             {
                     // First check whether the Id is valid or not by match it with pattern
-                    string my = request.GetHistoryRequest.GetHistoryParameter.Id;
-                    if (!ValidateInputID(my, "HistoryItem"))
+                    string inputId = request.GetHistoryRequest.GetHistoryParameter.Id;
+                    if (!ValidateInputID(inputId, "HistoryItem"))
                     {
                         throw new ConfigurationStoreElementNotFoundException();
                     }
                     
 
-                    string id = String.IsNullOrEmpty(my) ? my : my.Substring(my.IndexOf('/') + 1);
+                    string id = String.IsNullOrEmpty(inputId) ? inputId : inputId.Substring(inputId.IndexOf('/') + 1);
 
                     // fetching attributes from the path
                     attributes = user.RetrievePublishedAttributesFromPath(id);
@@ -1526,8 +1526,8 @@ namespace JaldeMex.Historian.CwsDataAccess
                 {
                     // First page: records 1 through _responseSize, counted from 1. The full read
                     // only counts the samples so later pages can skip recounting.
-                    qToFetch = 1;
-                    skipToNRecords = this._responseSize; 
+                    firstRecord = 1;
+                    lastRecord = this._responseSize; 
                     sampleCount = this._timeSeries.Read(attribute.DataSource, attribute.Source, timeFrom, timeTo, 0, null).Length;
                     
                 }
@@ -1535,14 +1535,14 @@ namespace JaldeMex.Historian.CwsDataAccess
                 {
                     // Later pages: with recordNumber 1000 and 1000 per page, this fetches records
                     // 1001 through 2000.
-                    qToFetch = recordNumber + 1;
-                    skipToNRecords = recordNumber + this._responseSize;
+                    firstRecord = recordNumber + 1;
+                    lastRecord = recordNumber + this._responseSize;
                     // The total count travels in the reference. If it does not parse, sampleCount
                     // is 0 and the response has no records.
                     int.TryParse(request.GetHistoryRequest.GetHistoryParameter.MoreDataRef.Substring((request.GetHistoryRequest.GetHistoryParameter.MoreDataRef.IndexOf(",") + 1)), out sampleCount);
                 }
 
-                vsamples = this._timeSeries.ReadWithRecordLimits(attribute.DataSource, attribute.Source, timeFrom, timeTo, qToFetch, skipToNRecords, RegistrySectionEWS);
+                vsamples = this._timeSeries.ReadWithRecordLimits(attribute.DataSource, attribute.Source, timeFrom, timeTo, firstRecord, lastRecord, RegistrySectionEWS);
             }
             catch (ConfigurationStorePermissionDeniedException exception)
             {
@@ -1936,7 +1936,7 @@ namespace JaldeMex.Historian.CwsDataAccess
             // time from and time to
             DateTime timeFrom;
             DateTime timeTo;
-            long qToFetch, skipToNRecords;
+            long firstRecord, lastRecord;
             int recordNumber = 0;
             int sampleCount;
 
@@ -2070,22 +2070,22 @@ namespace JaldeMex.Historian.CwsDataAccess
                 // default values
                 if (String.IsNullOrEmpty(request.GetAlarmHistoryRequest.GetAlarmHistoryParameter.MoreDataRef))
                 {
-                    qToFetch = 1;
-                    skipToNRecords = this._responseSize;                    
+                    firstRecord = 1;
+                    lastRecord = this._responseSize;                    
                     // The first page counts samples in the access layer by data source and
                     // attribute name, not by Source as raw history does.
                     sampleCount = this._alarmAccessLayer.ReadAlarmSamplesCount(attribute.DataSource, attribute.Name, timeFrom, timeTo); 
                 }
                 else
                 {
-                    qToFetch = recordNumber + 1;
-                    skipToNRecords = recordNumber + this._responseSize;
+                    firstRecord = recordNumber + 1;
+                    lastRecord = recordNumber + this._responseSize;
                     int.TryParse(request.GetAlarmHistoryRequest.GetAlarmHistoryParameter.MoreDataRef.Substring((request.GetAlarmHistoryRequest.GetAlarmHistoryParameter.MoreDataRef.IndexOf(",") + 1)), out sampleCount);
                 }
 
                 // Fetch limits work as in GetHistory: first page 1..N, later pages
                 // recordNumber+1..recordNumber+N.
-                asamples = this._alarmAccessLayer.ReadWithRecordLimits(attribute.DataSource, attribute.Name, timeFrom, timeTo, qToFetch, skipToNRecords, null);
+                asamples = this._alarmAccessLayer.ReadWithRecordLimits(attribute.DataSource, attribute.Name, timeFrom, timeTo, firstRecord, lastRecord, null);
             }
             catch (ArgumentException exception)
             {
@@ -2688,9 +2688,9 @@ namespace JaldeMex.Historian.CwsDataAccess
             StringBuilder moreDataRef = new StringBuilder();
             moreDataRef.Append(request.GetAlarmEventsFilter.PriorityFrom + ",");
             moreDataRef.Append(request.GetAlarmEventsFilter.PriorityTo + ",");
-            foreach (var types in request.GetAlarmEventsFilter.Types)
+            foreach (var type in request.GetAlarmEventsFilter.Types)
             {
-                moreDataRef.Append(types + ",");
+                moreDataRef.Append(type + ",");
             }
 
             moreDataRef.Append(recordNumber.ToString(System.Globalization.CultureInfo.InvariantCulture));
@@ -2856,9 +2856,9 @@ namespace JaldeMex.Historian.CwsDataAccess
             moreDataRef.Append(request.GetUpdatedAlarmEventsFilter.PriorityFrom + ",");
             moreDataRef.Append(request.GetUpdatedAlarmEventsFilter.PriorityTo + ",");
             moreDataRef.Append(request.GetUpdatedAlarmEventsParameter.LastUpdate + ",");
-            foreach (var types in request.GetUpdatedAlarmEventsFilter.Types)
+            foreach (var type in request.GetUpdatedAlarmEventsFilter.Types)
             {
-                moreDataRef.Append(types + ",");
+                moreDataRef.Append(type + ",");
             }
 
             moreDataRef.Append(recordNumber.ToString(System.Globalization.CultureInfo.InvariantCulture));
@@ -2921,9 +2921,9 @@ namespace JaldeMex.Historian.CwsDataAccess
             // Types are looked up in the Citect map for every attribute here, whatever its source,
             // with a string fallback for unknown ids.
             CitectDataType citectDataType;
-            foreach (Citect.Historian.HistorianAccessLayer.Configuration.Attribute attributeFolder in eachAttributeFolder.Attributes)
+            foreach (Citect.Historian.HistorianAccessLayer.Configuration.Attribute attribute in eachAttributeFolder.Attributes)
             {
-                citectDataType = (CitectDataType)attributeFolder.DataTypeId;
+                citectDataType = (CitectDataType)attribute.DataTypeId;
                 if (!this._cwsCitectDataTypes.ContainsKey(citectDataType))
                 {
                     type = _cwsCitectDataTypes[CitectDataType.ds_string];
@@ -2934,14 +2934,14 @@ namespace JaldeMex.Historian.CwsDataAccess
                 }
 
 
-                switch (attributeFolder.DataFormat)
+                switch (attribute.DataFormat)
                 {
                     case DataFormat.HistorianAlarm:
                         AlarmItemType alarmItemType = new AlarmItemType
                         {
-                            Id = inputString + '/' + attributeFolder.Name,
-                            Name = attributeFolder.Name,
-                            Description = attributeFolder.Description,
+                            Id = inputString + '/' + attribute.Name,
+                            Name = attribute.Name,
+                            Description = attribute.Description,
                             State = "4",
                             ValueItemId = string.Empty
                         };
@@ -2950,9 +2950,9 @@ namespace JaldeMex.Historian.CwsDataAccess
                     case DataFormat.HistorianData:
                         HistoryItemType historyItemType = new HistoryItemType
                         {
-                            Id = inputString + '/' + attributeFolder.Name,
-                            Name = attributeFolder.Name,
-                            Description = attributeFolder.Description,
+                            Id = inputString + '/' + attribute.Name,
+                            Name = attribute.Name,
+                            Description = attribute.Description,
                             Type = type,
                             ValueItemId = string.Empty,
                             Unit = string.Empty
@@ -3003,9 +3003,9 @@ namespace JaldeMex.Historian.CwsDataAccess
             // Iterate for every attribute (its a childNode if p node is present)
             string type;
             CitectDataType citectDataType;
-            foreach (Citect.Historian.HistorianAccessLayer.Configuration.Attribute attributeFolder in eachAttributeFolder.Attributes)
+            foreach (Citect.Historian.HistorianAccessLayer.Configuration.Attribute attribute in eachAttributeFolder.Attributes)
             {
-                citectDataType = (CitectDataType)attributeFolder.DataTypeId;
+                citectDataType = (CitectDataType)attribute.DataTypeId;
                 if (!this._cwsCitectDataTypes.ContainsKey(citectDataType))
                 {
                     type = _cwsCitectDataTypes[CitectDataType.ds_string];
@@ -3016,31 +3016,31 @@ namespace JaldeMex.Historian.CwsDataAccess
                 }
 
 
-                switch (attributeFolder.DataFormat)
+                switch (attribute.DataFormat)
                 {
                     case DataFormat.HistorianAlarm:
                         HistorianAlarmItemType alarmItemType = new HistorianAlarmItemType
                         {
-                            Id = inputString + '/' + attributeFolder.Name,
-                            Name = attributeFolder.Name,
-                            Description = attributeFolder.Description,
+                            Id = inputString + '/' + attribute.Name,
+                            Name = attribute.Name,
+                            Description = attribute.Description,
                             State = "4",
-                            Item = attributeFolder.TagItem,
-                            EquipmentPath = attributeFolder.EquipmentPath
+                            Item = attribute.TagItem,
+                            EquipmentPath = attribute.EquipmentPath
                         };
                         alarmItems.Add(alarmItemType);
                         break;
                     case DataFormat.HistorianData:
                         HistorianHistoryItemType historyItemType = new HistorianHistoryItemType
                         {
-                            Id = inputString + '/' + attributeFolder.Name,
-                            Name = attributeFolder.Name,
-                            Description = attributeFolder.Description,
+                            Id = inputString + '/' + attribute.Name,
+                            Name = attribute.Name,
+                            Description = attribute.Description,
                             Type = type,
                             HistorianValueItemId = string.Empty,
                             Unit = string.Empty,
-                            TagItem = attributeFolder.TagItem,
-                            EquipmentPath = attributeFolder.EquipmentPath
+                            TagItem = attribute.TagItem,
+                            EquipmentPath = attribute.EquipmentPath
                         };
                         historyItems.Add(historyItemType);
                         break;
@@ -3202,30 +3202,30 @@ namespace JaldeMex.Historian.CwsDataAccess
             {
                 request.GetHistoryFilter = new GetHistoryRequestGetHistoryFilter();
 
-                DateTime dateTime;
+                DateTime timeFrom;
                 if (String.IsNullOrEmpty(parameters[0]))
                 {
                     // An empty time part falls back to the same defaults as a request without a
                     // filter: now minus DefaultDuration hours, and now.
                     request.GetHistoryFilter.TimeFrom = DateTime.Now.Subtract(new TimeSpan(DefaultDuration, 0, 0));
                 }
-                else if (DateTime.TryParse(parameters[0], out dateTime))
+                else if (DateTime.TryParse(parameters[0], out timeFrom))
                 {
-                    request.GetHistoryFilter.TimeFrom = dateTime;
+                    request.GetHistoryFilter.TimeFrom = timeFrom;
                 }
                 else
                 {
                     throw GetCustomException(CwsExceptionType.InvalidReference, String.Empty);
                 }
 
-                DateTime dateTime1;
+                DateTime timeTo;
                 if (String.IsNullOrEmpty(parameters[1]))
                 {
                     request.GetHistoryFilter.TimeTo = DateTime.Now;
                 }
-                else if (DateTime.TryParse(parameters[1], out dateTime1))
+                else if (DateTime.TryParse(parameters[1], out timeTo))
                 {
-                    request.GetHistoryFilter.TimeTo = dateTime1;
+                    request.GetHistoryFilter.TimeTo = timeTo;
                 }
                 else
                 {
@@ -3276,10 +3276,10 @@ namespace JaldeMex.Historian.CwsDataAccess
                 }
                 else
                 {
-                    DateTime dateTime;
-                    if (DateTime.TryParse(parameters[0], out dateTime))
+                    DateTime timeFrom;
+                    if (DateTime.TryParse(parameters[0], out timeFrom))
                     {
-                        request.GetHistoryFilter.TimeFrom = dateTime;
+                        request.GetHistoryFilter.TimeFrom = timeFrom;
                     }
                     else
                     {
@@ -3293,10 +3293,10 @@ namespace JaldeMex.Historian.CwsDataAccess
                 }
                 else
                 {
-                    DateTime dateTime1;
-                    if (DateTime.TryParse(parameters[1], out dateTime1))
+                    DateTime timeTo;
+                    if (DateTime.TryParse(parameters[1], out timeTo))
                     {
-                        request.GetHistoryFilter.TimeTo = dateTime1;
+                        request.GetHistoryFilter.TimeTo = timeTo;
                     }
                     else
                     {
@@ -3334,28 +3334,28 @@ namespace JaldeMex.Historian.CwsDataAccess
             {
                 request.GetAlarmHistoryFilter = new GetAlarmHistoryRequestGetAlarmHistoryFilter();
 
-                DateTime dateTime;
+                DateTime timeFrom;
                 if (String.IsNullOrEmpty(parameters[0]))
                 {
                     request.GetAlarmHistoryFilter.TimeFrom = DateTime.Now.Subtract(new TimeSpan(DefaultDuration, 0, 0));
                 }
-                else if (DateTime.TryParse(parameters[0], out dateTime))
+                else if (DateTime.TryParse(parameters[0], out timeFrom))
                 {
-                    request.GetAlarmHistoryFilter.TimeFrom = dateTime;
+                    request.GetAlarmHistoryFilter.TimeFrom = timeFrom;
                 }
                 else
                 {
                     throw GetCustomException(CwsExceptionType.InvalidReference, String.Empty);
                 }
 
-                DateTime dateTime1;
+                DateTime timeTo;
                 if (String.IsNullOrEmpty(parameters[1]))
                 {
                     request.GetAlarmHistoryFilter.TimeTo = DateTime.Now;
                 }
-                else if (DateTime.TryParse(parameters[1], out dateTime1))
+                else if (DateTime.TryParse(parameters[1], out timeTo))
                 {
-                    request.GetAlarmHistoryFilter.TimeTo = dateTime1;
+                    request.GetAlarmHistoryFilter.TimeTo = timeTo;
                 }
                 else
                 {
