@@ -466,12 +466,12 @@ namespace JaldeMex.Historian.CwsDataAccess
                     // attribute may be Aggregated alarm , need attention
                     foreach (Citect.Historian.HistorianAccessLayer.Configuration.Attribute attribute in filteredUserAttributes)
                     {
-                        Dictionary<string, string> propetries;
+                        Dictionary<string, string> properties;
 
 
                         // The dictionary returned here is changed below when Priority is empty, so
                         // it must not be one shared across attributes if that change is unwanted.
-                        propetries = attribute.RetrieveProperties();
+                        properties = attribute.RetrieveProperties();
 
                         // Creating EventAlarmsParameter Object and setting its members from hash we built from Attribute Type
                         AlarmEventsType AlarmEvent = new AlarmEventsType();
@@ -488,20 +488,20 @@ namespace JaldeMex.Historian.CwsDataAccess
                         AlarmEvent.Message = alarmSample.Description;
                         
                         // retrieving Priority from the Hash sudo code , (hash[priority])
-                        if (propetries.ContainsKey("Priority"))
+                        if (properties.ContainsKey("Priority"))
                         {
                             // Priorit is given in range 0 to 1000
                             int priority = 0;
 
                             // if Priority is not configured then
-                            if (String.IsNullOrEmpty(propetries["Priority"]))
+                            if (String.IsNullOrEmpty(properties["Priority"]))
                             {
                                 // Default is 0
-                                propetries["Priority"] = "0";
+                                properties["Priority"] = "0";
                             }
 
                             // Priority from Sample is a string so we should convert it to Int
-                            if (!(int.TryParse(propetries["Priority"], out priority) && priority >= priorityFrom && priority <= priorityTo))
+                            if (!(int.TryParse(properties["Priority"], out priority) && priority >= priorityFrom && priority <= priorityTo))
                             {
                                 // if priority does not fall in that range the we donot have to show that sample nad go to next sample
                                 continue;
@@ -509,7 +509,7 @@ namespace JaldeMex.Historian.CwsDataAccess
 
                             // The original text is kept rather than the parsed int, so a value
                             // like "007" passes the filter as 7 but is returned as "007".
-                            AlarmEvent.Priority = propetries["Priority"];
+                            AlarmEvent.Priority = properties["Priority"];
                         }
                         else
                         {
@@ -578,7 +578,7 @@ namespace JaldeMex.Historian.CwsDataAccess
                     // minSourceID is only read when at least one event was added, so the
                     // long.MaxValue start value never reaches the DateTime constructor here.
                     alarmEventsResponse.GetAlarmEventsResponseStatus.LastUpdate = new DateTime(minSourceID).ToString();
-                    alarmEventsResponse.GetAlarmEventsResponseStatus.MoreDataRef = buildAlarmEvetnsMoreDataRef(request, recordNumber);
+                    alarmEventsResponse.GetAlarmEventsResponseStatus.MoreDataRef = buildAlarmEventsMoreDataRef(request, recordNumber);
                 }
 
                 alarmEventsResponse.GetAlarmEventsAlarmEvents = moreEvents.ToArray();
@@ -683,9 +683,9 @@ namespace JaldeMex.Historian.CwsDataAccess
                 // attribute may be Aggregated alarm , need attention
                 foreach (Citect.Historian.HistorianAccessLayer.Configuration.Attribute attribute in filteredUserAttributes)
                 {
-                    Dictionary<string, string> propetries;
+                    Dictionary<string, string> properties;
 
-                    propetries = attribute.RetrieveProperties();
+                    properties = attribute.RetrieveProperties();
 
                     // Creating EventAlarmsParameter Object and setting its members from hash we built from Attribute Type
                     AlarmEventsType alarmEvent = new AlarmEventsType();
@@ -700,27 +700,27 @@ namespace JaldeMex.Historian.CwsDataAccess
                     alarmEvent.Message = alarmSample.Description;
 
                     // retrieving Priority from the Hash sudo code , (hash[priority])
-                    if (propetries.ContainsKey("Priority"))
+                    if (properties.ContainsKey("Priority"))
                     {
                         // Priorit is given in range 0 to 1000
                         int priority = 0;
 
 
                         // if Priority is not configured then
-                        if (string.IsNullOrEmpty(propetries["Priority"]))
+                        if (string.IsNullOrEmpty(properties["Priority"]))
                         {
                             // Default is 0
-                            propetries["Priority"] = "0";
+                            properties["Priority"] = "0";
                         }
 
                         // Priority from Sample is a string so we should convert it to Int
-                        if (!(int.TryParse(propetries["Priority"], out priority) && priority >= priorityFrom && priority <= priorityTo))
+                        if (!(int.TryParse(properties["Priority"], out priority) && priority >= priorityFrom && priority <= priorityTo))
                         {
                             
                             continue;
                         }
 
-                        alarmEvent.Priority = propetries["Priority"];
+                        alarmEvent.Priority = properties["Priority"];
                     }
                     else
                     {
@@ -770,7 +770,7 @@ namespace JaldeMex.Historian.CwsDataAccess
                         // Only evaluated when events were added, so sourceID has been lowered from
                         // long.MaxValue before the DateTime is built.
                         response.GetUpdatedAlarmEventsResponseStatus.LastUpdate = new DateTime(sourceID).ToString();
-                        response.GetUpdatedAlarmEventsResponseStatus.MoreDataRef = buildUpdatedAlarmEvetnsMoreDataRef(request, recordNumber);
+                        response.GetUpdatedAlarmEventsResponseStatus.MoreDataRef = buildUpdatedAlarmEventsMoreDataRef(request, recordNumber);
                     }
 
                     response.GetUpdatedAlarmEventsAlarmEvents = moreEvents.ToArray();
@@ -1158,12 +1158,12 @@ namespace JaldeMex.Historian.CwsDataAccess
                             // Formats other than alarm and data are reported as a per-id error
                             // with the InvalidId code and an InvalidDataFormat message.
                             default:
-                                string errorMesage = string.Format(
+                                string errorMessage = string.Format(
                                         System.Globalization.CultureInfo.InvariantCulture,
                                         Resource.InvalidDataFormat,
                                         new object[] { input });
 
-                                FaultException faultException = GetCustomException(CwsExceptionType.InvalidId, errorMesage);
+                                FaultException faultException = GetCustomException(CwsExceptionType.InvalidId, errorMessage);
                                 ErrorResultType recorderErrorResult = new ErrorResultType() { Id = input, Message = (faultException != null ? faultException.Reason.ToString() : string.Empty) };
                                 errorResults.Add(recorderErrorResult);
                                 break;
@@ -1320,12 +1320,12 @@ namespace JaldeMex.Historian.CwsDataAccess
                                 break;
 
                             default:
-                                string errorMesage = string.Format(
+                                string errorMessage = string.Format(
                                         System.Globalization.CultureInfo.InvariantCulture,
                                         Resource.InvalidDataFormat,
                                         new object[] { input });
 
-                                FaultException faultException = GetCustomException(CwsExceptionType.InvalidId, errorMesage);
+                                FaultException faultException = GetCustomException(CwsExceptionType.InvalidId, errorMessage);
                                 ErrorResultType foundCustomErrorResult = new ErrorResultType() { Id = input, Message = (faultException != null ? faultException.Reason.ToString() : string.Empty) };
                                 errorResults.Add(foundCustomErrorResult);
                                 break;
@@ -2681,7 +2681,7 @@ namespace JaldeMex.Historian.CwsDataAccess
         /// <param name="request">GetAlarmEventsRequest type responsible to build MoreDataRef</param>
         /// <param name="recordNumber">which record to be used for building 0 + responseCount which can be configured </param>
         /// <returns> string moreDataRef</returns>
-        private static string buildAlarmEvetnsMoreDataRef(GetAlarmEventsRequest request, int recordNumber)
+        private static string buildAlarmEventsMoreDataRef(GetAlarmEventsRequest request, int recordNumber)
         {
             // Must stay the reverse of validateAlarmEventsMoreDataRef; the trailing number is the
             // start index of the next page.
@@ -2849,7 +2849,7 @@ namespace JaldeMex.Historian.CwsDataAccess
         /// <param name="request">GetUpdatedAlarmEventsRequest contains all request data and paramtesrs</param>
         /// <param name="recordNumber">which record are we currently iterating</param>
         /// <returns> string modeDataRef built upton request and record</returns>
-        private static string buildUpdatedAlarmEvetnsMoreDataRef(GetUpdatedAlarmEventsRequest request, int recordNumber)
+        private static string buildUpdatedAlarmEventsMoreDataRef(GetUpdatedAlarmEventsRequest request, int recordNumber)
         {
             // Must stay the reverse of validateUpdatedAlarmEventsMoreDataRef, field for field.
             StringBuilder moreDataRef = new StringBuilder();
@@ -3066,50 +3066,50 @@ namespace JaldeMex.Historian.CwsDataAccess
         /// <summary>
         /// This method returns customFilterType object with 8 customFields as per CWS schema(DataExchange v1.0)
         /// </summary>
-        /// <param name="propetryDictionary"> For all the properties like custom_Filtsers are set </param>
+        /// <param name="propertyDictionary"> For all the properties like custom_Filtsers are set </param>
         /// <returns>CustomFilterTypes object</returns>
-        private CustomFilterTypes addCustomFiltersToProperties(Dictionary<string, string> propetryDictionary)
+        private CustomFilterTypes addCustomFiltersToProperties(Dictionary<string, string> propertyDictionary)
         {
             // Only the Custom_Filter1..8 keys that exist are copied; the rest stay unset.
             CustomFilterTypes customField = new CustomFilterTypes();  
             
-            if(propetryDictionary.ContainsKey("Custom_Filter1"))
+            if(propertyDictionary.ContainsKey("Custom_Filter1"))
             {
-                customField.CustomFilter1 = propetryDictionary["Custom_Filter1"];
+                customField.CustomFilter1 = propertyDictionary["Custom_Filter1"];
             }                
 
-            if(propetryDictionary.ContainsKey("Custom_Filter2"))
+            if(propertyDictionary.ContainsKey("Custom_Filter2"))
             {
-                customField.CustomFilter2 = propetryDictionary["Custom_Filter2"];
+                customField.CustomFilter2 = propertyDictionary["Custom_Filter2"];
             }                
 
-            if(propetryDictionary.ContainsKey("Custom_Filter3"))
+            if(propertyDictionary.ContainsKey("Custom_Filter3"))
             {
-                customField.CustomFilter3 = propetryDictionary["Custom_Filter3"];
+                customField.CustomFilter3 = propertyDictionary["Custom_Filter3"];
             }
             
-            if(propetryDictionary.ContainsKey("Custom_Filter4"))
+            if(propertyDictionary.ContainsKey("Custom_Filter4"))
             {
-                customField.CustomFilter4 = propetryDictionary["Custom_Filter4"];
+                customField.CustomFilter4 = propertyDictionary["Custom_Filter4"];
             }
 
-            if(propetryDictionary.ContainsKey("Custom_Filter5"))
+            if(propertyDictionary.ContainsKey("Custom_Filter5"))
             {
-                customField.CustomFilter5 = propetryDictionary["Custom_Filter5"];
+                customField.CustomFilter5 = propertyDictionary["Custom_Filter5"];
             }
 
-            if(propetryDictionary.ContainsKey("Custom_Filter6"))
+            if(propertyDictionary.ContainsKey("Custom_Filter6"))
             {
-                customField.CustomFilter6 = propetryDictionary["Custom_Filter6"];
+                customField.CustomFilter6 = propertyDictionary["Custom_Filter6"];
             }
 
-            if(propetryDictionary.ContainsKey("Custom_Filter7"))
+            if(propertyDictionary.ContainsKey("Custom_Filter7"))
             {
-                customField.CustomFilter7 = propetryDictionary["Custom_Filter7"];
+                customField.CustomFilter7 = propertyDictionary["Custom_Filter7"];
             }
-            if(propetryDictionary.ContainsKey("Custom_Filter8"))
+            if(propertyDictionary.ContainsKey("Custom_Filter8"))
             {
-                customField.CustomFilter8 = propetryDictionary["Custom_Filter8"];
+                customField.CustomFilter8 = propertyDictionary["Custom_Filter8"];
             }
 
             return customField;
