@@ -139,7 +139,7 @@ namespace JaldeMex.Historian.CwsDataAccess
             _tracer.RegistrySection = RegistrySectionEWS;
 
             // Page size for alarm events, raw history and alarm history. A missing or non-numeric
-            // "MoreDataRef" app setting falls back to 1000; a parsed value is used as is, with no
+            // "MoreDataRefSize" app setting falls back to 1000; a parsed value is used as is, with no
             // range check here.
             if (!Int32.TryParse(ConfigurationManager.AppSettings["MoreDataRefSize"], out _responseSize))
             {
